@@ -53,7 +53,11 @@ namespace Kendo.Mvc.UI.Fluent
         private string name;
         private string dataSource;
 
-        public TBuilder Name(string name) => Assign(() => this.name = name);
+        public TBuilder Name(string name)
+        {
+            this.name = name;
+            return (TBuilder)this;
+        }
 
         public void WriteTo(TextWriter writer, HtmlEncoder encoder)
         {
@@ -63,13 +67,15 @@ namespace Kendo.Mvc.UI.Fluent
                 : $"<div id=\"{name}\"></div><script>$(\"#{name}\").{plugin}(Object.assign({{ dataSource: {dataSource} }}, {json}));</script>");
         }
 
-        protected TBuilder Set(string option, object value) => Assign(() => options[option] = value);
-
-        protected TBuilder Bind(string dataSource) => Assign(() => this.dataSource = dataSource);
-
-        private TBuilder Assign(Action assign)
+        protected TBuilder Set(string option, object value)
         {
-            assign();
+            options[option] = value;
+            return (TBuilder)this;
+        }
+
+        protected TBuilder Bind(string dataSource)
+        {
+            this.dataSource = dataSource;
             return (TBuilder)this;
         }
     }
